@@ -80,6 +80,10 @@ public class AiController : MonoBehaviour
         {
             wasStanding = true;
         }
+        else if (BotSpawner.Instance != null)
+        {
+            BotSpawner.Instance.CurrentBots += 1;
+        }
         if (models != null && models.Length > 0)
         {
            // One model is picked at random and pinned at zero local offset. Its Animator replaces

@@ -100,6 +100,11 @@ public class ShopManager : MonoBehaviour
 	public void ActiveShop()
 	{
        ShopIsActive = !ShopIsActive;
+       // Closing the shop resumes the game that ButtonShop paused.
+       if(!ShopIsActive)
+       {
+          Time.timeScale = 1;
+       }
 	}
 
 	

@@ -120,11 +120,11 @@ public class playerControl : MonoBehaviour {
 
 	public void UpdateStats ()
 	{
-		// For example, healthLvl 2 gives 60 and damageLvl 5 gives 7.5. Current health and energy
-		// are not changed or clamped here.
-		healthMaximum = 40 + 10 * shp.healthLvl;
+		// The same formulas as Start: healthLvl 2 gives 80 and damageLvl 5 gives 15. Current health
+		// and energy are not changed or clamped here.
+		healthMaximum = 40 + 20 * shp.healthLvl;
 		energyMaximum = 100 + 10 * shp.staminaLvl;
-		damage = 5 * (1 + (float)shp.damageLvl / 10);
+		damage = 10 * (1 + (float)shp.damageLvl / 10);
 	}
 
 	void Update () 

@@ -1,0 +1,73 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.AI;
+using Xunit;
+
+public class BotTests
+{
+    static AiController[] Bots(bool peaceful) { return Array.FindAll(UnityEngine.Object.FindObjectsOfType<AiController>(), ai => ai.isPeaceful == peaceful && !ai.isStanding); }
+
+    [Fact]
+    public void GuardsChaseAttackAndDiePayingTheReward()
+    {
+        Play.Load(1);
+        AiController guard = Bots(false)[0];
+        Play.Walk(new Vector3(9, 0, 9));
+        Play.Frames(2);
+        Play.Click("Model", "Attack");
+        Assert.Equal(85, guard.healthCurrent);
+        Assert.True(guard.isAgressive);
+        Play.Walk(new Vector3(0, 0, 0));
+        Play.Frames(20);
+        Assert.True(Vector3.Distance(guard.transform.position, Play.Player.transform.position) < 2.5f);
+        Assert.Contains("sound punch", Play.Output(() => Play.Click("Model", "Attack")));
+        for (int i = 0; i < 5; i++) Play.Click("Model", "Attack");
+        Assert.True(guard.died);
+        Assert.Equal(7, Play.Shop.money);
+        Assert.Equal(7, PlayerPrefs.GetInt("money"));
+        Play.Frames(260);
+        Assert.True(guard == null);
+    }
+
+    [Fact]
+    public void CustomersWalkAndRunAwayAlliesTakeBatonHitsBotsOpenDoors()
+    {
+        Play.Load(1);
+        AiController[] customers = Bots(true);
+        Vector3[] start = customers.Select(c => c.transform.position).ToArray();
+        Play.Frames(3000);
+        Assert.Contains(customers, c => c.transform.position != start[Array.IndexOf(customers, c)]);
+        Assert.Contains(customers, c => Vector3.Distance(c.transform.position, Play.Find("RunawayPoint").transform.position) < 0.1f);
+        AiController ally = Bots(true)[0];
+        ally.isAlly = true;
+        ally.transform.position = UnityEngine.Object.FindObjectOfType<policeBaton>().transform.position;
+        Play.Frames(2);
+        Assert.Equal(90, ally.healthCurrent);
+        AiController guard = Bots(false)[0];
+        string sounds = Play.Output(() =>
+        {
+            guard.transform.position = Play.Find("Door").transform.position;
+            Play.Frames(2);
+        });
+        Assert.Contains("sound door 1", sounds);
+    }
+
+    [Fact]
+    public void TheSpawnerKeepsItsCountAndTheRunawayPointRemovesBots()
+    {
+        Play.Load(1);
+        Play.Frames(1);
+        Assert.Equal(3, BotSpawner.Instance.CurrentBots);
+        Assert.Equal(3, Bots(true).Length);
+        UnityEngine.Object.Destroy(Bots(true)[0].gameObject);
+        Play.Frames(2);
+        Assert.Equal(3, Bots(true).Length);
+        AiController guard = Bots(false)[0];
+        guard.transform.position = Play.Find("RunawayPoint").transform.position;
+        Play.Frames(2);
+        Assert.True(guard == null);
+        Assert.Equal(4, Bots(true).Length);
+        Assert.Equal(3, BotSpawner.Instance.CurrentBots);
+    }
+}
