@@ -119,11 +119,18 @@ public static class Scenes
         customer.isPeaceful = true;
         AiController shopkeeper = Bot("Shopkeeper", "peaceful", "Broom", 10);
         shopkeeper.isPeaceful = shopkeeper.isStanding = true;
+        AiController prisoner = Bot("Prisoner", "Untagged", "Chains", 0);
+        prisoner.isAlly = prisoner.isStanding = true;
+        mm.prisonerPrefab = prisoner.gameObject;
         BotSpawner spawner = Add<BotSpawner>("BotSpawner", null);
         spawner.prefabs = new[] { customer.gameObject };
         spawner.maxBots = 3;
         GameObject shopPlace = Make("ShopkeeperPoint", null, -12, 0, -12);
-        spawner.npcs = new[] { new NPC { prefab = shopkeeper.gameObject, points = new[] { shopPlace.transform } } };
+        spawner.npcs = new[]
+        {
+            new NPC { prefab = shopkeeper.gameObject, points = new[] { shopPlace.transform } },
+            new NPC { prefab = prisoner.gameObject, points = new[] { Make("PrisonerPoint", null, -8, 0, -8).transform } }
+        };
 
         // The player, wired to the HUD.
         playerControl pl = Player();

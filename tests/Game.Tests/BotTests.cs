@@ -36,14 +36,14 @@ public class BotTests
         Play.Load(1);
         AiController[] customers = Bots(true);
         Vector3[] start = customers.Select(c => c.transform.position).ToArray();
-        Play.Frames(3000);
+        AiController prisoner = Play.Find("Prisoner(Clone)").GetComponent<AiController>();
+        // Beside the prisoner the shopkeeper sees the thief; the police come and swing at both.
+        Play.Walk(new Vector3(-8, 0, -8), 0.1f);
+        Play.Frames(300);
+        Assert.InRange(prisoner.healthCurrent, 10, 90);
+        Play.Frames(2700);
         Assert.Contains(customers, c => c.transform.position != start[Array.IndexOf(customers, c)]);
         Assert.Contains(customers, c => Vector3.Distance(c.transform.position, Play.Find("RunawayPoint").transform.position) < 0.1f);
-        AiController ally = Bots(true)[0];
-        ally.isAlly = true;
-        ally.transform.position = UnityEngine.Object.FindObjectOfType<policeBaton>().transform.position;
-        Play.Frames(2);
-        Assert.Equal(90, ally.healthCurrent);
         AiController guard = Bots(false)[0];
         string sounds = Play.Output(() =>
         {

@@ -6,7 +6,7 @@ public class PlayerTests
 {
     static float Fill(string name) { return Play.Find(name).GetComponent<StatBar>().fillAmount; }
 
-    static AiController[] Guards() { return System.Array.FindAll(UnityEngine.Object.FindObjectsOfType<AiController>(), ai => !ai.isPeaceful); }
+    static AiController[] Guards() { return System.Array.FindAll(UnityEngine.Object.FindObjectsOfType<AiController>(), ai => !ai.isPeaceful && !ai.isAlly); }
 
     [Fact]
     public void TheStickMovesAndTurnsThePlayer()
