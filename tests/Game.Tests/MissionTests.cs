@@ -58,6 +58,20 @@ public class MissionTests
     }
 
     [Fact]
+    public void AStealTaskShortOfItsAmountRevealsTheNextTreasure()
+    {
+        Play.Load(0, 3);
+        PlayerPrefs.SetInt("difficulty", 4);
+        SceneManager.LoadScene(1);
+        Play.Walk(new Vector3(-5, 0, 0));
+        Play.Frames(150);
+        Assert.Equal(15, Play.Shop.money);
+        Assert.Equal("1/2", Text("MissionProgress"));
+        Assert.Equal(0, Mission.Instance.currentTask);
+        Assert.True(Play.Player.isThieved);
+    }
+
+    [Fact]
     public void ATaskCountsOnlyItsOwnType()
     {
         Play.Load(1, 3);

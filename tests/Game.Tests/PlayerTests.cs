@@ -66,6 +66,23 @@ public class PlayerTests
     }
 
     [Fact]
+    public void ThePoliceAreCalledAgainOnlyOnceTheCalledGuardIsGone()
+    {
+        Play.Load(1);
+        Play.Walk(new Vector3(-7, 0, -7));
+        Play.Walk(new Vector3(0, 0, 0));
+        Play.Walk(new Vector3(-7, 0, -7));
+        Assert.Equal(3, Guards().Length);
+        Play.Frames(250);
+        for (int i = 0; i < 7; i++) Play.Click("Model", "Attack");
+        Play.Frames(260);
+        Assert.Equal(2, Guards().Length);
+        Play.Walk(new Vector3(0, 0, 0));
+        Play.Walk(new Vector3(-7, 0, -7));
+        Assert.Equal(3, Guards().Length);
+    }
+
+    [Fact]
     public void AWornWeaponBreaksAndTheThiefFallsBackToTheFists()
     {
         Play.Load(1);
