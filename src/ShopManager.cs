@@ -200,7 +200,7 @@ public class ShopManager : MonoBehaviour
 		{
             GBNHZshow.Instance.Show("shop");
 		}
-	  // Pauses the game only outside scene 0; whatever closes the shop has to restore timeScale.
+	  // Pauses the game only outside scene 0; ActiveShop restores timeScale when the shop closes.
 	  if(Application.loadedLevel > 0)
 	  {
 	     // StatBar animates with unscaled time, so its bars still move while this pause is on.
