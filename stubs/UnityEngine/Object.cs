@@ -22,7 +22,6 @@ namespace UnityEngine
         public static bool operator ==(Object a, Object b) { return Dead(a) ? Dead(b) : (object)a == (object)b; }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public static implicit operator bool(Object o) { return !Dead(o); }
-        public override string ToString() { return name; }
 
         public static T Instantiate<T>(T original) where T : Object
         {
@@ -260,7 +259,7 @@ namespace UnityEngine
         public GameObject gameObject { get { return owner; } internal set { owner = value; } }
         public Transform transform { get { return owner.transform; } }
         public string tag { get { return owner.tag; } }
-        public new string name { get { return owner.name; } set { owner.name = value; } }
+        public new string name { get { return owner.name; } }
 
         public bool CompareTag(string tag) { return owner.CompareTag(tag); }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
