@@ -152,31 +152,28 @@ namespace UnityEngine
         internal static void Wake(GameObject go)
         {
             if (loading || !go.activeInHierarchy) return;
-            foreach (Component c in go.components.ToArray())
-            {
-                if (c.destroyed || !go.activeInHierarchy) continue;
-                if (!c.awoken)
-                {
-                    c.awoken = true;
-                    Call(c, "Awake");
-                }
-                if (c is Behaviour b && b.enabled && !b.onEnabled && go.activeInHierarchy)
-                {
-                    b.onEnabled = true;
-                    Call(b, "OnEnable");
-                }
-            }
+            foreach (Component c in go.components.ToArray()) Wake(c);
             foreach (Transform child in go.transform.children.ToArray()) Wake(child.gameObject);
+        }
+
+        internal static void Wake(Component c)
+        {
+            if (loading || c.destroyed || !c.gameObject.activeInHierarchy) return;
+            if (!c.awoken)
+            {
+                c.awoken = true;
+                Call(c, "Awake");
+            }
+            if (c is Behaviour b && b.enabled && !b.onEnabled && b.gameObject.activeInHierarchy)
+            {
+                b.onEnabled = true;
+                Call(b, "OnEnable");
+            }
         }
 
         static void Sleep(GameObject go)
         {
-            foreach (Component c in go.components.ToArray())
-                if (c.onEnabled)
-                {
-                    c.onEnabled = false;
-                    Call(c, "OnDisable");
-                }
+            foreach (Component c in go.components.ToArray()) Disable(c);
             foreach (Coroutine c in coroutines)
                 if (c.owner.gameObject == go) c.done = true;
             foreach (Transform child in go.transform.children.ToArray()) Sleep(child.gameObject);
@@ -191,17 +188,15 @@ namespace UnityEngine
 
         internal static void Toggle(Behaviour b)
         {
-            if (loading || !b.awoken || b.destroyed || !b.gameObject.activeInHierarchy) return;
-            if (b.enabled && !b.onEnabled)
-            {
-                b.onEnabled = true;
-                Call(b, "OnEnable");
-            }
-            else if (!b.enabled && b.onEnabled)
-            {
-                b.onEnabled = false;
-                Call(b, "OnDisable");
-            }
+            if (b.enabled) Wake(b);
+            else Disable(b);
+        }
+
+        static void Disable(Component c)
+        {
+            if (!c.onEnabled) return;
+            c.onEnabled = false;
+            Call(c, "OnDisable");
         }
 
         static void DestroyNow(Object obj)
@@ -218,11 +213,7 @@ namespace UnityEngine
             }
             else if (obj is Component c)
             {
-                if (c.onEnabled)
-                {
-                    c.onEnabled = false;
-                    Call(c, "OnDisable");
-                }
+                Disable(c);
                 if (c.awoken) Call(c, "OnDestroy");
                 c.destroyed = true;
                 if (!(c is Transform)) c.gameObject.components.Remove(c);

@@ -177,7 +177,7 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             Component c = Attach((Component)Activator.CreateInstance(type, true));
-            Engine.Wake(this);
+            Engine.Wake(c);
             return c;
         }
 
