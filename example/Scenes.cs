@@ -56,13 +56,9 @@ public static class Scenes
         UIController ui = manager.AddComponent<UIController>();
         manager.AddComponent<SceneSwaper>();
         manager.AddComponent<PerfomanceChecker>();
-        gm.sounds = new AudioClip[12];
-        string[] sounds = { "step", "step2", "door", "sound3", "smoke", "hiss", "punch1", "punch2", "punch3", "potion", "gulp", "coins" };
-        for (int i = 0; i < sounds.Length; i++) gm.sounds[i] = Asset<AudioClip>(sounds[i]);
+        gm.sounds = System.Array.ConvertAll(new[] { "step", "step2", "door", "sound3", "smoke", "hiss", "punch1", "punch2", "punch3", "potion", "gulp", "coins" }, Asset<AudioClip>);
         mm.mission = mission;
         mission.generate = true;
-        mission.tasks = new Task[0];
-        mission.stealObj = new List<GameObject>();
         mission.spawnGuards = new[] { Make("GuardPoint1", null, 10, 0, 10).transform, Make("GuardPoint2", null, 0, 0, 7).transform };
 
         // The HUD.
