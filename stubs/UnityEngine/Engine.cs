@@ -129,7 +129,7 @@ namespace UnityEngine
 
         internal static void Resume(Coroutine c)
         {
-            if (!c.owner || !c.owner.gameObject.activeInHierarchy)
+            if (!c.owner)
             {
                 c.done = true;
                 return;
