@@ -426,8 +426,6 @@ public class ShopManager : MonoBehaviour
         {
 	      money = money - modelPrice[modelId];
 		  playerControl.Instance.modelId = modelId;
-	      // This indexes weapons by modelId, so weapons must be at least as long as modelPrice.
-	      playerControl.Instance.weapons[modelId].healthCurrent = playerControl.Instance.weapons[modelId].healthMax;
 		  playerControl.Instance.ChangeModel();
 	      modelsBought[modelId] = true;
 	      LANRIDORFlurry.Instance.pSetEventKeyVal("Buy Model", "id = " + modelId.ToString());
@@ -564,6 +562,8 @@ public class ShopManager : MonoBehaviour
 	      money = money - weaponsPrice[weaponIdInShop];
 		  playerControl.Instance.weaponID = weaponIdInShop;
 	      playerControl.Instance.weapons[weaponIdInShop].healthCurrent = playerControl.Instance.weapons[weaponIdInShop].healthMax;
+	      // The Game's player loads its wear from this key, so the new weapon's wear is saved too.
+	      PlayerPrefs.SetInt("weaponHealth" + weaponIdInShop, playerControl.Instance.weapons[weaponIdInShop].healthMax);
 		  playerControl.Instance.ChangeWeapon();
 	      weaponsBought[weaponIdInShop] = true;
 	      LANRIDORFlurry.Instance.pSetEventKeyVal("Buy Weapon", "id = " + weaponIdInShop.ToString());

@@ -51,9 +51,8 @@ public class WeaponInfo : MonoBehaviour
 
     private void Break()
     {
-        // A broken weapon is no longer owned, and this is saved immediately.
+        // A broken weapon is no longer owned; this is saved once the fallback weapon is chosen.
         ShopManager.Instance.weaponsBought[playerControl.Instance.weaponID] = false;
-        ShopManager.Instance.SavePlayerPrefs();
         // Walks down from the broken slot to the nearest owned weapon; if none is owned, weaponID
         // ends at 0 anyway.
         for (int i = playerControl.Instance.weaponID; i >= 0; i--)
@@ -62,6 +61,7 @@ public class WeaponInfo : MonoBehaviour
             if (ShopManager.Instance.weaponsBought[playerControl.Instance.weaponID])
                 break;
         }
+        ShopManager.Instance.SavePlayerPrefs();
         playerControl.Instance.ChangeWeapon();
         playerControl.Instance.WeaponBreak();
     }

@@ -151,20 +151,21 @@ public class playerControl : MonoBehaviour {
 			thieveObj.SetActive (false);
 			isThieved = false;
 			AddMoney (15);
+			shp.SavePlayerPrefs ();
 			gc.PlaySound (11, 1);
 			Mission.Progress (TaskType.Steal, 1);
 		} else {
 			thieveTimer = 8;
 		}
 
-		// immunityTimer counts down in seconds. When it ends, the normal material and smoke state
-		// are restored exactly once.
+		// immunityTimer counts down in seconds. When it ends, the chosen skin and smoke state are
+		// restored exactly once.
 		if (immunityTimer > 0) {
 			immunityTimer -= Time.deltaTime;
 			isImmunity = true;
 		} else if (isImmunity){
 			isImmunity = false;
-			model.material = dif;
+			ChangeModel ();
 			smokeEffect.enableEmission = false;
 		}
 

@@ -99,6 +99,7 @@ public class PlayerTests
         Play.Click("Model", "Attack");
         Assert.False(Play.Shop.weaponsBought[1]);
         Assert.Equal(0, Play.Player.weaponID);
+        Assert.Equal(0, PlayerPrefs.GetInt("weaponID"));
         Assert.True(Play.Find("Fists").activeSelf);
         Play.Frames(1);
         Assert.InRange(Play.Find("WeaponBroken").GetComponent<Text>().color.a, 0.9f, 1);
@@ -129,6 +130,9 @@ public class PlayerTests
     public void ASmokeBombHidesTheThiefForSixSeconds()
     {
         Play.Load(1);
+        Play.Shop.money = 150;
+        Play.Click("GameManager", "ChangeModel", 1);
+        Play.Click("GameManager", "BuyOrSelectModel");
         Play.Click("Player", "throwSmoke");
         Play.Frames(1);
         Assert.Equal(0, Play.Shop.smokeBombAmount);
@@ -137,7 +141,7 @@ public class PlayerTests
         Assert.NotNull(Play.Find("SmokeCloud(Clone)"));
         Play.Frames(310);
         Assert.False(Play.Player.isImmunity);
-        Assert.Equal("thief", Play.Player.model.material.name);
+        Assert.Equal("ninja", Play.Player.model.material.name);
         Assert.Null(Play.Find("SmokeCloud(Clone)"));
     }
 
@@ -227,6 +231,7 @@ public class PlayerTests
         string sounds = Play.Output(() => Play.Frames(100));
         Assert.Contains("sound coins 1", sounds);
         Assert.Equal(15, Play.Shop.money);
+        Assert.Equal(15, PlayerPrefs.GetInt("money"));
         Assert.True(UnityEngine.Object.FindObjectOfType<MissionContainer>().thievePositions[1] == null);
         Assert.Equal("KILL THE POLICE", Play.Find("Mission").GetComponent<Text>().text);
     }

@@ -23,6 +23,7 @@ public class ShopTests
         Play.Frames(1);
         Assert.Equal(200, Play.Shop.money);
         Assert.Equal(1, Play.Player.weaponID);
+        Assert.Equal(20, PlayerPrefs.GetInt("weaponHealth1"));
         Assert.True(Play.Find("Bat").activeSelf);
         Assert.False(Play.Find("Fists").activeSelf);
         Assert.Equal("SELECTED", Text("BuyWeaponText"));
@@ -45,8 +46,10 @@ public class ShopTests
         Play.Frames(1);
         Assert.Equal("ninja", Play.Find("SkinImage").GetComponent<Image>().sprite.name);
         Assert.Equal("PRICE: 150", Text("SkinPrice"));
+        Play.Player.weapons[1].healthCurrent = 5;
         Play.Click("Shop", "BuyOrSelectModel");
         Assert.Equal(50, Play.Shop.money);
+        Assert.Equal(5, Play.Player.weapons[1].healthCurrent);
         Assert.Equal(1, Play.Player.modelId);
         Assert.Equal("ninja", Play.Player.model.material.name);
         Play.Click("Shop", "ChangeModel", 1);
