@@ -112,12 +112,18 @@ public class MissionManager : MonoBehaviour
 
     public void ChangeTarget() 
 	{
+		// Reveals only a treasure not yet stolen, or none. Each call after the first reveal follows
+		// the theft of the one revealed last, which is hidden now and destroyed 0.1 s later.
+		GameObject stolen = needRun ? surviveTargetObjs[randTarget] : null;
+		int[] left = Enumerable.Range(0, surviveTargetObjs.Length).Where(i => surviveTargetObjs[i] != null && surviveTargetObjs[i] != stolen).ToArray();
+		if (left.Length == 0)
+		{
+			return;
+		}
         GetComponent<GameManager>().pl.thieveTimer = 8;
 		GetComponent<GameManager>().pl.isThieved = true;
 		arrow.SetActive(true);
-		// The int overload of Random.Range excludes the max, so any index from 0 to Length - 1 can
-		// be picked.
-		randTarget = Random.Range(0, surviveTargetObjs.Length);
+		randTarget = left[Random.Range(0, left.Length)];
 		needRun = true;
 		missionName.text = "THIEVE THE \nTREASURE";
 		surviveTargetObjs[randTarget].SetActive(true);

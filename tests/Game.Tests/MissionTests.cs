@@ -57,18 +57,28 @@ public class MissionTests
         Assert.Equal(Enumerable.Range(0, Mission.Instance.tasks.Length), Mission.Instance.tasks.Select(t => t.index));
     }
 
+    /// <summary>Walks to the revealed treasure and waits out the theft.</summary>
+    static void Steal()
+    {
+        GameObject treasure = Array.Find(UnityEngine.Object.FindObjectOfType<MissionContainer>().thievePositions, t => t != null && t.activeSelf);
+        Play.Walk(treasure.transform.position);
+        Play.Frames(150);
+    }
+
     [Fact]
-    public void AStealTaskShortOfItsAmountRevealsTheNextTreasure()
+    public void AStealTaskOfTwoRevealsTheOtherTreasureAndIsWonByStealingBoth()
     {
         Play.Load(0, 3);
         PlayerPrefs.SetInt("difficulty", 4);
         SceneManager.LoadScene(1);
-        Play.Walk(new Vector3(-5, 0, 0));
-        Play.Frames(150);
+        Steal();
         Assert.Equal(15, Play.Shop.money);
         Assert.Equal("1/2", Text("MissionProgress"));
         Assert.Equal(0, Mission.Instance.currentTask);
         Assert.True(Play.Player.isThieved);
+        Steal();
+        Assert.Equal(30, Play.Shop.money);
+        Assert.Equal(1, Mission.Instance.currentTask);
     }
 
     [Fact]
