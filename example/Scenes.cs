@@ -111,7 +111,7 @@ public static class Scenes
         spine.AddComponent<CharacterJoint>();
         gp.guards = new[] { Guard("Guard", false, 100, 15, pool, ragdoll).gameObject };
         gp.bosses = new[] { Guard("Boss", true, 300, 100, pool, ragdoll).gameObject };
-        AiController customer = Bot("Customer", "peaceful", "Bag", 5);
+        AiController customer = Bot("Customer", "enemy", "Bag", 5);
         customer.isPeaceful = true;
         AiController shopkeeper = Bot("Shopkeeper", "peaceful", "Broom", 10);
         shopkeeper.isPeaceful = shopkeeper.isStanding = true;
@@ -164,6 +164,8 @@ public static class Scenes
         alarm.pl = pl;
         alarm.targetsCharacters = new List<GameObject>();
         Sphere(alarm.gameObject, 5);
+        pl.fightNearby = Make("FightNearby", pl.gameObject, tag: "fightNearby");
+        Sphere(pl.fightNearby, 3);
         mm.healthPotion = Prefab("HealthPotion", "healthPotion");
         Sphere(mm.healthPotion, 0.5f);
 

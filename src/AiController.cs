@@ -262,6 +262,16 @@ public class AiController : MonoBehaviour
         if (healthCurrent <= 0.0f)
         {
             Die();
+            // A blood pool where the bot lies, and the body thrown from the player by the hit.
+            if (bloodPref != null)
+            {
+                Instantiate(bloodPref, transform.position, Quaternion.identity);
+            }
+            RagdollLoader ragdoll = GetComponentInChildren<RagdollLoader>();
+            if (ragdoll != null)
+            {
+                ragdoll.PunchLoad(player.transform.position, d);
+            }
 
             // Payout is truncated to int, e.g. reward 15 and rand 0 give 7.
             playerControl.Instance.AddMoney((int)((reward + rand * 5)*0.5f));

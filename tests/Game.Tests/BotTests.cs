@@ -43,7 +43,12 @@ public class BotTests
         Assert.InRange(prisoner.healthCurrent, 10, 90);
         Play.Frames(2700);
         Assert.Contains(customers, c => c.transform.position != start[Array.IndexOf(customers, c)]);
-        Assert.Contains(customers, c => Vector3.Distance(c.transform.position, Play.Find("RunawayPoint").transform.position) < 0.1f);
+        Assert.Contains(customers, c => c == null);
+        AiController customer = Bots(true)[0];
+        customer.transform.position = Play.Player.transform.position + new Vector3(2.5f, 0, 0);
+        Play.Frames(2);
+        Assert.NotNull(customer.runawayPoint);
+        Assert.False(customer.isAgressive);
         AiController guard = Bots(false)[0];
         string sounds = Play.Output(() =>
         {
@@ -60,14 +65,15 @@ public class BotTests
         Play.Frames(1);
         Assert.Equal(3, BotSpawner.Instance.CurrentBots);
         Assert.Equal(3, Bots(true).Length);
-        UnityEngine.Object.Destroy(Bots(true)[0].gameObject);
+        // The thief hits a customer, who runs to the runaway point and is removed there.
+        AiController customer = Bots(true)[0];
+        customer.transform.position = new Vector3(0, 0, 1);
         Play.Frames(2);
+        Play.Click("Model", "Attack");
+        Assert.Equal(85, customer.healthCurrent);
+        Play.Frames(350);
+        Assert.True(customer == null);
         Assert.Equal(3, Bots(true).Length);
-        AiController guard = Bots(false)[0];
-        guard.transform.position = Play.Find("RunawayPoint").transform.position;
-        Play.Frames(2);
-        Assert.True(guard == null);
-        Assert.Equal(4, Bots(true).Length);
         Assert.Equal(3, BotSpawner.Instance.CurrentBots);
     }
 }

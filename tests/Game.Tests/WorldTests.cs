@@ -87,15 +87,15 @@ public class WorldTests
     public void EffectsCleanUpAfterThemselves()
     {
         Play.Load(1);
-        Play.Click("Player", "throwSmoke");
-        Play.Player.immunityTimer = 0;
+        Play.Walk(new Vector3(5, 0, 5));
         Play.Frames(2);
-        Play.Player.Hit(5);
-        AiController guard = UnityEngine.Object.FindObjectOfType<botAttack>().GetComponent<AiController>();
-        UnityEngine.Object.Instantiate(guard.bloodPref);
+        Vector3 lies = Play.Player.target.position;
+        Play.Click("Player", "throwSmoke");
+        Play.Click("Player", "ThrowShuriken");
+        Play.Near(lies, Play.Find("BloodPool(Clone)").transform.position);
         Play.Frames(240);
         Assert.True(Play.Find("Blood(Clone)"));
-        Play.Frames(60);
+        Play.Frames(62);
         Assert.Null(Play.Find("Blood(Clone)"));
         Assert.True(Play.Find("SmokeCloud(Clone)") == null);
         Assert.True(Play.Find("BloodPool(Clone)"));
@@ -107,19 +107,20 @@ public class WorldTests
     public void ARagdollTakesThePoseOfTheBodyAndFlies()
     {
         Play.Load(1);
-        RagdollLoader body = UnityEngine.Object.FindObjectOfType<RagdollLoader>();
-        Transform hips = body.Load();
+        Play.Walk(new Vector3(5, 0, 5));
+        Play.Frames(2);
+        RagdollLoader body = Play.Player.target.GetComponentInChildren<RagdollLoader>();
+        Play.Click("Player", "ThrowShuriken");
+        Assert.False(body.gameObject.activeSelf);
+        Transform hips = body.newModel.GetComponentsInChildren<Transform>()[1];
         Assert.Equal("Hips", hips.name);
         Play.Near(body.transform.GetComponentsInChildren<Transform>()[2].position, body.newModel.GetComponentsInChildren<Transform>()[2].position);
-        Assert.False(body.gameObject.activeSelf);
+        Assert.Equal(155, hips.GetComponent<Rigidbody>().velocity.magnitude, 3);
+        Assert.Equal(body.transform.parent, body.newModel.transform.parent);
         var ragdoll = new RagdollHelper(body.newModel);
         Assert.All(ragdoll.rbs, rb => Assert.True(rb.isKinematic && !rb.useGravity && rb.constraints == RigidbodyConstraints.FreezeAll));
         ragdoll.TurnOn(hips.position - Vector3.up, 100);
         Assert.All(ragdoll.rbs, rb => Assert.True(!rb.isKinematic && rb.useGravity && rb.velocity.y > 0));
-        body.gameObject.SetActive(true);
-        body.PunchLoad(body.transform.position + new Vector3(1, 1, 0), 5);
-        Assert.Equal(5, body.newModel.GetComponentsInChildren<Rigidbody>()[0].velocity.magnitude, 3);
-        Assert.Equal(body.transform.parent, body.newModel.transform.parent);
     }
 
     [Fact]
