@@ -40,7 +40,7 @@ public class Breakable : MonoBehaviour {
 
     float lastDamage;
 
-    private void Awake()
+    protected void Awake()
     {
         anim = GetComponent<Animator>();
         colliders = GetComponents<Collider>();
@@ -105,6 +105,7 @@ public class Breakable : MonoBehaviour {
                 rb.AddExplosionForce(150, playerControl.Instance.transform.position, 100);
                 if(!destroyMainObject && col.transform != transform)
                 Destroy(col.gameObject, 3);
+                else if (destroyMainObject)
                 Destroy(col.gameObject, 2.9f);
             }
             if (destroyMainObject)

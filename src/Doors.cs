@@ -37,10 +37,12 @@ public class Doors : Breakable
     }
 
     /// <summary>
-    /// Reapplies the lock whenever the field is edited in the inspector.
+    /// Reapplies the lock whenever the field is edited in the inspector. The editor can call this
+    /// before Awake, so the components are fetched first.
     /// </summary>
     private void OnValidate()
     {
+        Awake();
         IsLocked = isLocked;
     }
 }

@@ -79,13 +79,13 @@ public class Mission : MonoBehaviour
     {
         if (currentTask < tasks.Length)
         {
-            // During KnockoutCustomer the arrow points at the first steal object. At most one
-            // destroyed entry is dropped per frame.
+            // During KnockoutCustomer the arrow points at the first steal object. Destroyed
+            // entries are dropped first.
             if (tasks[currentTask].type == TaskType.KnockoutCustomer)
             {
                 if (stealObj.Count > 0)
                 {
-                    if (stealObj[0] == null)
+                    while (stealObj.Count > 0 && stealObj[0] == null)
                     {
                         stealObj.RemoveAt(0);
                     }

@@ -465,15 +465,15 @@ public class ShopManager : MonoBehaviour
 	  
 	  if(!modelsBought[modelId])
 	  { 
-	    wpPriceText.text = "PRICE: " + weaponsPrice[weaponIdInShop];
-		moneyIcon.gameObject.SetActive(true);
-		btnBuy.text = "BUY";
+	    modelPriceText.text = "PRICE: " + modelPrice[modelId];
+		modelMoneyIcon.gameObject.SetActive(true);
+		modelButtonText.text = "BUY";
 	  }
 	  else
   	  {
-	    btnBuy.text = "SELECT";
-		wpPriceText.text = "SELECT";
-		moneyIcon.gameObject.SetActive(false);
+	    modelButtonText.text = "SELECT";
+		modelPriceText.text = "SELECT";
+		modelMoneyIcon.gameObject.SetActive(false);
 	  }
 	}
 	

@@ -55,8 +55,8 @@ public class StatBar : MonoBehaviour {
         if (fader != null  && gameObject.activeInHierarchy){
             if(_fillAmount < 0.25f)
             {
-                // At most one blink coroutine runs at a time. The handle is never cleared, so
-                // later drops below 0.25 start no new blink.
+                // At most one blink coroutine runs at a time. The handle is cleared when the blink
+                // ends or the object is disabled, so a later drop below 0.25 starts a new one.
                 if (faderCoroutine == null){
                     faderCoroutine = StartCoroutine(FaderCoroutine(Color.white));
                 }
@@ -95,5 +95,10 @@ public class StatBar : MonoBehaviour {
 
         color.a = 1;
         fader.color = color;
+        faderCoroutine = null;
+    }
+
+    void OnDisable(){
+        faderCoroutine = null;
     }
 }

@@ -32,9 +32,9 @@ public class WorldInit : MonoBehaviour {
             }
         }
 
-        // The location is picked from locationsPrefabs, while only locationsScene decides whether
-        // to pick at all.
-        if (locationsScene.Length > 0)
+        // The location is picked from locationsPrefabs, and only when locationsScene has entries
+        // too.
+        if (locationsScene.Length > 0 && locationsPrefabs.Length > 0)
         {
             var index = Random.Range(0, locationsPrefabs.Length);
             GameObject prefab = Instantiate(locationsPrefabs[index]);

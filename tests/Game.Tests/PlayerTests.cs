@@ -272,18 +272,36 @@ public class PlayerTests
     public void AStatBarBlinksBelowAQuarter()
     {
         Play.Load(1);
-        Image fader = Play.Find("HealthBarFader").GetComponent<Image>();
-        Play.Player.Hit(35);
-        float least = 1, most = 0;
-        for (int i = 0; i < 15; i++)
+        bool Blinks(string bar)
         {
-            Play.Frames(1);
-            least = System.Math.Min(least, fader.color.a);
-            most = System.Math.Max(most, fader.color.a);
+            Image fader = Play.Find(bar + "Fader").GetComponent<Image>();
+            float least = 1, most = 0;
+            for (int i = 0; i < 15; i++)
+            {
+                Play.Frames(1);
+                least = System.Math.Min(least, fader.color.a);
+                most = System.Math.Max(most, fader.color.a);
+            }
+            return least < 0.2f && most > 0.8f;
         }
-        Assert.True(least < 0.2f && most > 0.8f);
+        Play.Player.Hit(35);
+        Assert.True(Blinks("HealthBar"));
+        // The potion hides the HUD mid-blink; the next drop blinks again.
         Play.Click("Player", "drinkPotion");
         Play.Frames(200);
-        Assert.Equal(1, fader.color.a);
+        Assert.Equal(1, Play.Find("HealthBarFader").GetComponent<Image>().color.a);
+        Play.Player.Hit(20);
+        Assert.True(Blinks("HealthBar"));
+        // Energy climbs back above a quarter, ending the blink; the next drop blinks again.
+        for (int i = 0; i < 8; i++)
+        {
+            Play.Click("Player", "AttackF");
+            Play.Click("Model", "endAttack");
+        }
+        Assert.True(Blinks("EnergyBar"));
+        Play.Frames(300);
+        Assert.Equal(1, Play.Find("EnergyBarFader").GetComponent<Image>().color.a);
+        Play.Click("Player", "AttackF");
+        Assert.True(Blinks("EnergyBar"));
     }
 }

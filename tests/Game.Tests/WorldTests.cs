@@ -24,6 +24,18 @@ public class WorldTests
     }
 
     [Fact]
+    public void ABreakableThatKeepsItsMainObjectOutlivesTheBreak()
+    {
+        Play.Load(1);
+        Breakable crate = Play.Find("Crate").GetComponent<Breakable>();
+        crate.destroyMainObject = false;
+        crate.Health = 0;
+        Play.Frames(200);
+        Assert.False(crate == null);
+        Assert.False(crate.enabled);
+    }
+
+    [Fact]
     public void ABreakableTakesOnePointPerFifthOfASecond()
     {
         Play.Load(1);
