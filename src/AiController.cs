@@ -255,7 +255,7 @@ public class AiController : MonoBehaviour
         isAgressive = true;
         anim.SetTrigger("Hit");
         bloodPos = new Vector3(transform.position.x, transform.position.y + 1.25f, transform.position.z);
-        GameObject bloodSplosion = Instantiate(blood, bloodPos, Quaternion.identity) as GameObject;
+        GameObject bloodSplosion = Instantiate(blood, bloodPos, Quaternion.identity);
         Destroy(bloodSplosion, 5.0f);
         healthCurrent -= d;
 

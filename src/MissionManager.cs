@@ -137,8 +137,8 @@ public class MissionManager : MonoBehaviour
 	  calledPolice.CheckEmptyItems();
 	  if(calledPolice.Count < 1)
 	  {
-		GameObject go = Instantiate(GamePrefabs.Instance.guards[Random.Range(0, GamePrefabs.Instance.guards.Length)], spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity) as GameObject;
-        AiController ai = go.GetComponent<AiController>() as AiController;
+		GameObject go = Instantiate(GamePrefabs.Instance.guards[Random.Range(0, GamePrefabs.Instance.guards.Length)], spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
+        AiController ai = go.GetComponent<AiController>();
 		ai.isAgressive = true;
         calledPolice.Add(ai);
 	  }

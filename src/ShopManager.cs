@@ -147,13 +147,13 @@ public class ShopManager : MonoBehaviour
 	  {
 		// A stored 0 or a missing key means not owned. Index 0 is then forced owned so the default
 		// weapon is always available.
-		weaponsBought[i] = (PlayerPrefs.GetInt("boughtWeapon" + i) == 0) ? false : true;
+		weaponsBought[i] = PlayerPrefs.GetInt("boughtWeapon" + i) != 0;
 	  }
 	  weaponsBought[0] = true;
 	  
 	  for(int i = 0; i < modelsBought .Length; i++)
 	  {
-		modelsBought[i] = (PlayerPrefs.GetInt("modelsBought" + i) == 0) ? false : true;
+		modelsBought[i] = PlayerPrefs.GetInt("modelsBought" + i) != 0;
 	  }
 	  modelsBought[0] = true;
 	  
@@ -245,9 +245,9 @@ public class ShopManager : MonoBehaviour
 	    shopMoneyText.text = money.ToString();
 	    // A level divided by the number of upgrade prices gives the fill from 0 to 1; for example,
 	    // 2 of 5 gives 0.4.
-	    hpImageBar.fillAmount = ((float)healthLvl / (float)priceUpgrades.Length);
-	    stImageBar.fillAmount = ((float)staminaLvl / (float)priceUpgrades.Length);
-	    dmImageBar.fillAmount = ((float)damageLvl / (float)priceUpgrades.Length);
+	    hpImageBar.fillAmount = ((float)healthLvl / priceUpgrades.Length);
+	    stImageBar.fillAmount = ((float)staminaLvl / priceUpgrades.Length);
+	    dmImageBar.fillAmount = ((float)damageLvl / priceUpgrades.Length);
 	    
 	    // Once the level equals priceUpgrades.Length, the stat is at its cap and indexing further
 	    // would go out of range.

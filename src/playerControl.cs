@@ -236,7 +236,7 @@ public class playerControl : MonoBehaviour {
 		// Fill ratios: immunity is out of its full 6 seconds, theft out of 8.
 		healthBar.fillAmount = healthCurrent / healthMaximum;
 		enegryBar.fillAmount = energyCurrent / energyMaximum;
-		weaponHealthBar.fillAmount = (float)weapons [weaponID].healthCurrent / (float)weapons [weaponID].healthMax;
+		weaponHealthBar.fillAmount = (float)weapons [weaponID].healthCurrent / weapons [weaponID].healthMax;
 		immunityBar.fillAmount = immunityTimer / 6;
 		thieveBar.fillAmount = thieveTimer / 8;
 		healthPotionAmountText.text = shp.healthPotionAmount.ToString ();
@@ -292,7 +292,7 @@ public class playerControl : MonoBehaviour {
 		if (!isImmunity && shp.smokeBombAmount > 0) {
 			smokeEffect.enableEmission = true;
 			model.material = invs;
-			GameObject smoke2 = Instantiate (smoke, transform.position, Quaternion.identity)as GameObject;
+			GameObject smoke2 = Instantiate (smoke, transform.position, Quaternion.identity);
 			gc.PlaySound (4, 1);
 			gc.PlaySound (5, 0.2f);
 			Destroy (smoke2, 8);
@@ -450,7 +450,7 @@ public class playerControl : MonoBehaviour {
 		// Immunity blocks all damage. A hit also resets theft progress to 8.
 		if (!isImmunity) {
 			bloodPos = new Vector3 (transform.position.x, transform.position.y + 1.25f, transform.position.z);
-			GameObject b = Instantiate (blood, bloodPos, Quaternion.identity) as GameObject;
+			GameObject b = Instantiate (blood, bloodPos, Quaternion.identity);
 			Destroy (b, 5);
 			healthCurrent -= d;
 			thieveTimer = 8;
