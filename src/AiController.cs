@@ -314,7 +314,7 @@ public class AiController : MonoBehaviour
                 anim.SetTrigger("Hit");
                 bloodPos = new Vector3(transform.position.x, transform.position.y + 1.25f, transform.position.z);
 
-                GameObject bloodSplosion = Instantiate(blood, bloodPos, Quaternion.identity) as GameObject;
+                Instantiate(blood, bloodPos, Quaternion.identity);
 
                 healthCurrent -= coll.GetComponent<policeBaton>().Papa.damage;
 

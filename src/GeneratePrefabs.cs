@@ -7,6 +7,6 @@ public class GeneratePrefabs : MonoBehaviour
     void Start()
     {
         // One random prefab is spawned one unit above this object and parented to it.
-        GameObject gameObj = Instantiate(prefabs[Random.Range(0, prefabs.Length)], transform.position + Vector3.up, Quaternion.identity, transform);
+        Instantiate(prefabs[Random.Range(0, prefabs.Length)], transform.position + Vector3.up, Quaternion.identity, transform);
     }
 }

@@ -67,12 +67,10 @@ public class MissionManager : MonoBehaviour
 		calledPolice = new List<AiController>();
 		
 		Transform[] points = new Transform[spawnPointsObj.Length];
-		int k;
-		for (k = 0; k < points.Length; k++)
+		for (int k = 0; k < points.Length; k++)
 		{
 			points[k] = spawnPointsObj[k].transform;
 		}
-		List<Transform> tmp2 = new List<Transform>(points);
 
 		surviveTargetObjs = targetPoints;
 		foreach (var item in surviveTargetObjs)
@@ -151,7 +149,7 @@ public class MissionManager : MonoBehaviour
 		for(int i = 0; i < amount; i++)
 		{
 		  int rand = Random.Range(0, spawnPoints.Length);
-		  GameObject go = Instantiate(healthPotion, spawnPoints[rand].position, Quaternion.identity) as GameObject;
+		  Instantiate(healthPotion, spawnPoints[rand].position, Quaternion.identity);
 		}
 	}	
 	

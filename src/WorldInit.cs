@@ -18,7 +18,7 @@ public class WorldInit : MonoBehaviour {
         {
             if (prefabs[i] != null)
             {
-                GameObject prefab = Instantiate(prefabs[i]);
+                Instantiate(prefabs[i]);
             }
         }
 
@@ -37,7 +37,7 @@ public class WorldInit : MonoBehaviour {
         if (locationsScene.Length > 0 && locationsPrefabs.Length > 0)
         {
             var index = Random.Range(0, locationsPrefabs.Length);
-            GameObject prefab = Instantiate(locationsPrefabs[index]);
+            Instantiate(locationsPrefabs[index]);
         }
 
         Destroy(this);

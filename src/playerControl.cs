@@ -176,8 +176,7 @@ public class playerControl : MonoBehaviour {
 		// While attacking, turn toward the target on the horizontal plane only, keeping own y so
 		// the model does not tilt.
 		if (isAttack && target != null) {
-			Vector3 mposA = target.transform.position;
-			Vector3 lookPos = new Vector3 (mposA.x, transform.position.y, target.transform.position.z);
+			Vector3 lookPos = new Vector3 (target.transform.position.x, transform.position.y, target.transform.position.z);
 			transform.rotation = Quaternion.Lerp (transform.rotation, Quaternion.LookRotation (lookPos - transform.position), Time.deltaTime * 8);
 		}
 
@@ -315,8 +314,7 @@ public class playerControl : MonoBehaviour {
 			{
 				Debug.Log(hit.collider.gameObject.name);
 				if (hit.collider.transform == target) {
-					Vector3 mposA = target.transform.position;
-					Vector3 lookPos = new Vector3 (mposA.x, transform.position.y, target.transform.position.z);
+					Vector3 lookPos = new Vector3 (target.transform.position.x, transform.position.y, target.transform.position.z);
 					transform.rotation = Quaternion.LookRotation (lookPos - transform.position);
 					anim.SetInteger ("attackId", 1);
 					isThrow = true;
