@@ -17,7 +17,7 @@ public class Alarm : MonoBehaviour
     public LayerMask characterMask;
 
     public List<GameObject> targetsCharacters;
-    public Transform closestFood;
+    public Transform closestTarget;
 
 
     void Update()
@@ -31,32 +31,32 @@ public class Alarm : MonoBehaviour
             // frame so the shifted indices are not walked; the rest are rechecked next frame.
             if (targetsCharacters[i] == null || targetsCharacters[i].GetComponent<AiController>().died)
             {
-                closestFood = null;
-                pl.target = closestFood;
+                closestTarget = null;
+                pl.target = closestTarget;
                  targetsCharacters.Remove(targetsCharacters[i]);
                 break;
             }
             if (!targetsCharacters[i].GetComponent<AiController>().died)
             {
-                if (closestFood != null)
+                if (closestTarget != null)
                 {
-                    if (Vector3.Distance(targetsCharacters[i].transform.position, transform.position) < Vector3.Distance(closestFood.position, transform.position))
+                    if (Vector3.Distance(targetsCharacters[i].transform.position, transform.position) < Vector3.Distance(closestTarget.position, transform.position))
                     {
-                        closestFood = targetsCharacters[i].transform;
+                        closestTarget = targetsCharacters[i].transform;
                     }
                 }
                 else
                 {
-                    closestFood = targetsCharacters[i].transform;
+                    closestTarget = targetsCharacters[i].transform;
                 }
             }
             else
             {
-                closestFood = null;
+                closestTarget = null;
             }
         }
 
-        pl.target = closestFood;
+        pl.target = closestTarget;
     }
 
     void OnTriggerEnter(Collider col)
@@ -82,9 +82,9 @@ public class Alarm : MonoBehaviour
             if (targetsCharacters.Contains(col.gameObject))
             {
                 targetsCharacters.Remove(col.gameObject);
-                if (col.transform == closestFood)
+                if (col.transform == closestTarget)
                 {
-                    closestFood = null;
+                    closestTarget = null;
                 }
             }
         }

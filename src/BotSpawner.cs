@@ -83,11 +83,11 @@ public class BotSpawner : MonoBehaviour
     /// </summary>
     void SpawnNPCs()
     {
-        foreach (var i in npcs)
+        foreach (var npc in npcs)
         {
-            foreach (var j in i.points)
+            foreach (var point in npc.points)
             {
-                Instantiate(i.prefab, j.position, j.rotation);
+                Instantiate(npc.prefab, point.position, point.rotation);
             }
         }
     }

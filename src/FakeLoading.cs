@@ -14,7 +14,7 @@ public class FakeLoading : MonoBehaviour
     private float time;
     private float speed;
 
-    private float fs;
+    private float speedTimer;
 
     public float FakeLoadingTime = 3F;
     
@@ -27,11 +27,11 @@ public class FakeLoading : MonoBehaviour
 	{
         // Picks a new random speed from 0.1 to 3 about every 1 second of accumulated jitter, so
         // the bar moves unevenly.
-        fs += Time.deltaTime * UnityEngine.Random.Range(0.25F, 1.5F);
-        if (fs > 1)
+        speedTimer += Time.deltaTime * UnityEngine.Random.Range(0.25F, 1.5F);
+        if (speedTimer > 1)
         {
             speed = UnityEngine.Random.Range(0.1F, 3F);
-            fs = 0;
+            speedTimer = 0;
         }
 
 	    time += Time.deltaTime * speed;

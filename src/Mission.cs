@@ -66,9 +66,9 @@ public class Mission : MonoBehaviour
             Generate();
         }
 
-        foreach (var i in spawnGuards)
+        foreach (var spawnGuard in spawnGuards)
         {
-            Instantiate(gamePrefabs.guards[Random.Range(0, gamePrefabs.guards.Length)], i.position, Quaternion.identity);
+            Instantiate(gamePrefabs.guards[Random.Range(0, gamePrefabs.guards.Length)], spawnGuard.position, Quaternion.identity);
         }
 
         currentTask = 0;

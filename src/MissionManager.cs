@@ -53,11 +53,11 @@ public class MissionManager : MonoBehaviour
 	/// </summary>
 	public void FindAll(GameObject[] spawnPointsObj, GameObject[] targetPoints)
 	{
-		LeavePoint[] tmp = FindObjectsOfType<LeavePoint>();
-		leavePoints = new GameObject[tmp.Length];
+		LeavePoint[] leavePointScripts = FindObjectsOfType<LeavePoint>();
+		leavePoints = new GameObject[leavePointScripts.Length];
 		for(int i = 0; i < leavePoints.Length; i++)
 		{
-			leavePoints[i] = tmp[i].gameObject;
+			leavePoints[i] = leavePointScripts[i].gameObject;
 		}
 		foreach(var item in leavePoints)
 		{

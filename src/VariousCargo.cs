@@ -14,12 +14,12 @@ public class VariousCargo : MonoBehaviour {
 	/// Keeps one random cargo set and destroys the objects of every other set.
 	/// </summary>
 	void Awake () {
-        // An empty cargos array gives temp 0, and the loop then does nothing.
-        int temp = Random.Range(0, cargos.Length);
+        // An empty cargos array gives keptCargo 0, and the loop then does nothing.
+        int keptCargo = Random.Range(0, cargos.Length);
 
         for (int i = 0; i < cargos.Length; i++)
         {
-            if(i != temp)
+            if(i != keptCargo)
             {
                 for (int j = 0; j < cargos[i].objects.Length; j++)
                 {

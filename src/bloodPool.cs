@@ -3,29 +3,29 @@ using UnityEngine;
 public class bloodPool : MonoBehaviour
 {
     Material mat;
-    float t;
-    float t2;
+    float cutoff;
+    float lifeTime;
     void Start()
     {
         mat = GetComponent<MeshRenderer>().material;
         // Starts fully visible at cutoff 1 and fades toward 0.05.
-        t = 1;
+        cutoff = 1;
     }
 
     // Update is called once per frame
     void Update()
     {
         // The parent object is removed after 10 seconds.
-        t2 += Time.deltaTime;
-        if (t2 >= 10)
+        lifeTime += Time.deltaTime;
+        if (lifeTime >= 10)
         {
             Destroy(transform.parent.gameObject);
         }
-        if (t > 0.05f)
+        if (cutoff > 0.05f)
         {
             // At 1/40 per second, reaching 0.05 would take about 38 seconds.
-            t -= Time.deltaTime / 40;
+            cutoff -= Time.deltaTime / 40;
         }
-        mat.SetFloat("_Cutoff", t);
+        mat.SetFloat("_Cutoff", cutoff);
     }
 }
